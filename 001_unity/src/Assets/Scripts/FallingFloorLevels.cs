@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FallingFloorLevels : MonoBehaviour
+{
+	public void Main ()
+	{
+	
+	}
+}

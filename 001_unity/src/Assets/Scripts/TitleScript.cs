@@ -1,0 +1,14 @@
+using UnityEngine;
+using Boo.Lang;
+
+public class TitleScript : MonoBehaviour 
+{
+	public void Awake()
+	{
+		iTween.MoveFrom(gameObject, new Hash{{"y", 7}, {"time", 1}, {"easetype", "easeOutQuad"}}); 
+	}
+
+	public void Main()
+	{
+	}
+}

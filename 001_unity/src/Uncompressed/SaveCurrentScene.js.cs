@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SaveCurrentScene : MonoBehaviour
+{
+	public ScenesList currentScene;
+	private string scene;
+
+	public virtual void Start ()
+	{
+		scene = Scenes.getScene(currentScene);
+		Configuration.lastScene(scene);
+	}
+
+	public virtual void Main ()
+	{
+	}
+}
