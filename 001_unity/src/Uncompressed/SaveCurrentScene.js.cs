@@ -11,6 +11,7 @@ public class SaveCurrentScene : MonoBehaviour
 	{
 		scene = Scenes.getScene(currentScene);
 		Configuration.lastScene(scene);
+		BackgroundSound.instance.startMusic();
 	}
 
 	public virtual void Main ()

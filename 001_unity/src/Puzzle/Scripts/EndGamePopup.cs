@@ -36,7 +36,7 @@ public class EndGamePopup : MonoBehaviour
         puzzleData = (Hashtable) PuzzleData.PUZZLE_DATA[puzzleId];
         puzzleTitle.font = FontLocalizer.getFont(FontType.Special);
         puzzleTitle.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
-        puzzleTitle.text = Localizer.getString("resultScreen_levelLabel", new string[] { (puzzleLevel + 1).ToString() });
+        puzzleTitle.text = Localizer.getString("resultScreen_levelLabel", new UnityScript.Lang.Array(new string[] { (puzzleLevel + 1).ToString() }));
         scoreLabel.font = FontLocalizer.getFont(FontType.Special);
         scoreLabel.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
         scoreLabel.text = Localizer.getString("resultScreen_score");

@@ -26,10 +26,10 @@ public class GameHudScript : MonoBehaviour
         puzzleData = (Hashtable) PuzzleData.PUZZLE_DATA[puzzleId];
         levelText.font = FontLocalizer.getFont(FontType.Special);
         levelText.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
-        levelText.text = Localizer.getString("resultScreen_levelLabel", new string[] { (Configuration.lastPlayedPuzzleIndex() + 1).ToString() });
+        levelText.text = Localizer.getString("resultScreen_levelLabel", new UnityScript.Lang.Array(new string[] { (Configuration.lastPlayedPuzzleIndex() + 1).ToString() }));
         levelTextShadow.font = FontLocalizer.getFont(FontType.Special);
         levelTextShadow.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.Grey);
-        levelTextShadow.text = Localizer.getString("resultScreen_levelLabel", new string[] { (Configuration.lastPlayedPuzzleIndex() + 1).ToString() });
+        levelTextShadow.text = Localizer.getString("resultScreen_levelLabel", new UnityScript.Lang.Array(new string[] { (Configuration.lastPlayedPuzzleIndex() + 1).ToString() }));
     }
 
     public void setPuzzlePassed(bool status)

@@ -151,7 +151,7 @@ public class FallingFloorMain : MonoBehaviour {
 		if(!PopupManager.isPopupActive() && !puzzlePassed) {
 			if(CursorUtils.hitState() == HitState.Down && !clickOnUI) {
 				RaycastHit hit = new RaycastHit();
-				if (Physics.Raycast(CursorUtils.ray(), out hit, 30)) {
+				if (Physics.Raycast((Ray)CursorUtils.ray(), out hit, 30)) {
 					currentClickedTile = hit.transform.gameObject;
 					StartCoroutine(checkClick());
 				}
