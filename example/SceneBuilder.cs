@@ -62,7 +62,9 @@ public static class SceneBuilder
 		first.AddComponent<TheFirst>();
 
 		GameObject music = Make("BackgroundSound", 0, 0, 0);
-		music.AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
+		AudioSource musicSource = music.AddComponent<AudioSource>();
+		musicSource.clip = new AudioClip { name = "music" };
+		musicSource.loop = true;
 		music.AddComponent<BackgroundSound>();
 
 		GameObject fader = Make("BlackFader", 0, 0, 0);

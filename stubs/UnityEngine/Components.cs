@@ -74,14 +74,16 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
+		public bool loop;
 		public AudioClip lastPlayed;
 		bool playing;
 
 		public bool isPlaying { get { return playing; } }
 
+		// a clip that does not loop ends at once: there is no sound to wait for
 		public void Play()
 		{
-			playing = true;
+			playing = loop;
 			lastPlayed = clip;
 		}
 
