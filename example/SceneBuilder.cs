@@ -124,7 +124,7 @@ public static class SceneBuilder
 	static void BuildPuzzle()
 	{
 		MakeCamera("Main Camera", new Vector3(0, 16, 0), 90);
-		MakeCamera("HudCam", new Vector3(100, 0, -10), 0).gameObject.tag = "Untagged";
+		MakeCamera("HudCam", new Vector3(100, 0, -10), 0);
 
 		GameObject background = Make("GameBackground", 0, 0, 0);
 		GameBackgroundEffect effect = background.AddComponent<GameBackgroundEffect>();
@@ -244,7 +244,8 @@ public static class SceneBuilder
 	static Camera MakeCamera(string name, Vector3 position, float pitch)
 	{
 		GameObject go = Make(name, position.x, position.y, position.z);
-		go.tag = "MainCamera";
+		if (name == "Main Camera")
+			go.tag = "MainCamera";
 		go.transform.rotation = Quaternion.Euler(pitch, 0, 0);
 		return go.AddComponent<Camera>();
 	}

@@ -135,11 +135,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying
-		{
-			get { return states.Values.Any(s => s.playing); }
-		}
-
 		// plays the first clip
 		public void Play()
 		{

@@ -171,11 +171,6 @@ namespace UnityEngine
 			return gameObject.GetComponent(type);
 		}
 
-		public Component GetComponent(string type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			gameObject.SendMessage(methodName, value, options);
