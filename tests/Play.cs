@@ -20,9 +20,12 @@ public abstract class Play
 		player = new Player();
 	}
 
+	// no script may throw while the commands play
 	protected string Do(params string[] commands)
 	{
-		return string.Concat(commands.Select(c => player.Do(c)));
+		string output = string.Concat(commands.Select(c => player.Do(c)));
+		Assert.Empty(Host.errors);
+		return output;
 	}
 
 	// the look line of the first object whose path is the name, or that shows the text
