@@ -30,7 +30,11 @@ public class JobTests : Play
 		Assert.Equal(Scenes.MAIN_MENU, Configuration.lastScene());
 		Do("tilt 0.5 0.5", "wait 1");
 		Assert.Contains("offset", Line("background"));
-		Assert.NotEqual(new Vector3(0, 5, -10).ToString(), Camera.main.transform.position.ToString());
+		Vector3 cam = Camera.main.transform.position;
+		Assert.True(cam.x < 0 && cam.z > -10, cam.ToString());
+		Do("tilt -0.5 -0.5", "wait 2");
+		cam = Camera.main.transform.position;
+		Assert.True(cam.x > 0 && cam.z < -10, cam.ToString());
 		Do("tap Play", "wait 0.3");
 		Assert.Contains("overlay BlackFader", Do("look"));
 		Do("wait 0.3");

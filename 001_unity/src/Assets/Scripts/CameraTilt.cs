@@ -32,11 +32,11 @@ public class CameraTilt : UnityEngine.MonoBehaviour
 			if (TiltUtils.cameraLook() == CameraLook.XZ)
 			{
 				if (!(dir.x >= 0))
-					dir.x = dir.x * min.x;
+					dir.x = dir.x * -min.x;
 				else
 					dir.x = dir.x * max.x;
 				if (!(dir.z >= 0))
-					dir.z = dir.z * min.y;
+					dir.z = dir.z * -min.y;
 				else
 					dir.z = dir.z * max.y;
 				dir.x = dir.x + initialPos.x;
@@ -46,11 +46,11 @@ public class CameraTilt : UnityEngine.MonoBehaviour
 			else if (TiltUtils.cameraLook() == CameraLook.XY)
 			{
 				if (!(dir.x >= 0))
-					dir.x = dir.x * min.x;
+					dir.x = dir.x * -min.x;
 				else
 					dir.x = dir.x * max.x;
 				if (!(dir.y >= 0))
-					dir.y = dir.y * min.y;
+					dir.y = dir.y * -min.y;
 				else
 					dir.y = dir.y * max.y;
 				dir.x = dir.x + initialPos.x;
