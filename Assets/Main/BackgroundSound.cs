@@ -7,8 +7,8 @@ public class BackgroundSound : MonoBehaviour {
  public static BackgroundSound instance;
  
  public virtual void  Awake (){ 
-  DontDestroyOnLoad (((Component)this).gameObject);
-  if (((bool)BackgroundSound.instance)){
+  DontDestroyOnLoad (gameObject);
+  if (BackgroundSound.instance){
    print ("Only one instance of the BackgroundSound script in a scene is allowed");
   }
   else {
@@ -17,12 +17,12 @@ public class BackgroundSound : MonoBehaviour {
  }
  
  public virtual void  startMusic (){ 
-  if (!((Component)this).audio.isPlaying){
-   ((Component)this).audio.Play ();
+  if (!audio.isPlaying){
+   audio.Play ();
   }
  }
  
  public virtual void  stopMusic (){ 
-  ((Component)this).audio.Stop ();
+  audio.Stop ();
  }
 }

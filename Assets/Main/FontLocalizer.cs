@@ -11,7 +11,7 @@ public class FontLocalizer : MonoBehaviour {
  public Material[] specialColors; // one for each FontColor
  
  public virtual void  Awake (){ 
-  if (((bool)FontLocalizer.instance)){
+  if (FontLocalizer.instance){
    print ("Only one instance of the FontLocalizer script in a scene is allowed");
   }
   else {

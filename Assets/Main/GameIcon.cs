@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine;
 
@@ -30,15 +29,11 @@ public class GameIcon : MonoBehaviour {
  private void  updateIcon (){ 
   if (!commingSoon){
    if ((Configuration.isPuzzleLocked (puzzleId) == true) && (unlockedDefault == false)){
-    object lockedIcon = GameIcons.instance.ICONS [lockedTexture]; // as Texture
-    if (!(lockedIcon is Texture)) lockedIcon = RuntimeServices.Coerce(lockedIcon, typeof(Texture));
-    iconObject.renderer.material.mainTexture = ((Texture)lockedIcon);
+    iconObject.renderer.material.mainTexture = (Texture) GameIcons.instance.ICONS [lockedTexture];
     levelText.renderer.enabled = false;
    }
    else {
-    object levelIcon = GameIcons.instance.ICONS [iconTexture]; // as Texture
-    if (!(levelIcon is Texture)) levelIcon = RuntimeServices.Coerce(levelIcon, typeof(Texture));
-    iconObject.renderer.material.mainTexture = ((Texture)levelIcon);
+    iconObject.renderer.material.mainTexture = (Texture) GameIcons.instance.ICONS [iconTexture];
     levelText.font = FontLocalizer.getFont (FontType.Special);
     levelText.renderer.material = FontLocalizer.getFontColor (FontType.Special, FontColor.White);
     levelText.text = Localizer.getString ("levelIcon_levelLabel", new UnityScript.Lang.Array(new String[]{(level + 1) .ToString ()}));
@@ -47,9 +42,7 @@ public class GameIcon : MonoBehaviour {
    }
   }
   else {
-   object soonIcon = GameIcons.instance.ICONS [commingSoonTexture]; // as Texture
-   if (!(soonIcon is Texture)) soonIcon = RuntimeServices.Coerce(soonIcon, typeof(Texture));
-   iconObject.renderer.material.mainTexture = ((Texture)soonIcon);
+   iconObject.renderer.material.mainTexture = (Texture) GameIcons.instance.ICONS [commingSoonTexture];
    levelText.renderer.enabled = false;
   } // commingSoon
   if (Configuration.pointsForPuzzle (puzzleId) > 0){

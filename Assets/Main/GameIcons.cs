@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -15,15 +14,14 @@ public class GameIcons : MonoBehaviour {
  }
  
  public virtual void  Awake (){ 
-  if (((bool)GameIcons.instance)){
+  if (GameIcons.instance){
    print ("Only one instance of the GameIcons script in a scene is allowed");
   }
   else {
    GameIcons.instance = this;
-   Texture icon = null;
-   for (int i = 0; (i) < (Extensions.get_length (ICONS_LIST)); i++){
-    icon = ICONS_LIST [i];
-    ICONS [((UnityEngine.Object)icon).name] = icon;
+   for (int i = 0; i < ICONS_LIST.Length; i++){
+    Texture icon = ICONS_LIST [i];
+    ICONS [icon.name] = icon;
    }
   }
  }

@@ -22,20 +22,18 @@ public class GameIconsController : MonoBehaviour {
   int iconCount = PuzzleData.PUZZLES_IDS.Length;
   for (int i = 0; (i) < (iconCount); i++){
    int row = (Mathf.Abs ((i % 2) - 1));
-   int colomn = (i / 2);
+   int column = (i / 2);
    String puzzleId = PuzzleData.PUZZLES_IDS [i];
-   object puzzleEntry = PuzzleData.PUZZLE_DATA [puzzleId]; // as Hashtable
-   if (!(puzzleEntry is Hashtable)) puzzleEntry = RuntimeServices.Coerce(puzzleEntry, typeof(Hashtable));
-   Hashtable puzzleData = ((Hashtable)puzzleEntry);
+   Hashtable puzzleData = (Hashtable) PuzzleData.PUZZLE_DATA [puzzleId];
    GameIcon gameIconScript = (GameIcon) gameIconPrefab.GetComponent ("GameIcon");
-   gameIconScript.scrollerScript = (ScrollingScript) ((Component)this).gameObject.GetComponent (typeof(ScrollingScript));
+   gameIconScript.scrollerScript = (ScrollingScript) gameObject.GetComponent (typeof(ScrollingScript));
    gameIconScript.mainScript = mainScript;
    gameIconScript.puzzleId = puzzleId;
    gameIconScript.unlockedDefault = RuntimeServices.UnboxBoolean (puzzleData ["unlockedDefault"]);
    gameIconScript.commingSoon = RuntimeServices.UnboxBoolean (puzzleData ["commingSoon"]);
    gameIconScript.level = i;
-   GameObject go = (GameObject) UnityEngine.Object.Instantiate (gameIconPrefab, new Vector3( ((float) colomn) *(ICON_WIDTH + H_SPACING), ((float) row) * ICON_HEIGHT + V_OFFSET, 0f), Quaternion.identity);
-   go.transform.parent = ((Component)this).transform;
+   GameObject go = (GameObject) UnityEngine.Object.Instantiate (gameIconPrefab, new Vector3(column * (ICON_WIDTH + H_SPACING), row * ICON_HEIGHT + V_OFFSET, 0f), Quaternion.identity);
+   go.transform.parent = transform;
   }
  }
 }

@@ -15,8 +15,8 @@ public class LoadingEffect : MonoBehaviour {
   args.Add("time", 2);
   args.Add("easetype", "easeInOutQuad");
   args.Add("onComplete", "onRotateLeft");
-  args.Add("onCompleteTarget", ((Component)this).gameObject);
-  iTween.RotateTo (((Component)this).gameObject, args);
+  args.Add("onCompleteTarget", gameObject);
+  iTween.RotateTo (gameObject, args);
  }
  
  private void  onRotateLeft (){ 
@@ -29,8 +29,8 @@ public class LoadingEffect : MonoBehaviour {
   args.Add("time", 2);
   args.Add("easetype", "easeInOutQuad");
   args.Add("onComplete", "rotateLeft");
-  args.Add("onCompleteTarget", ((Component)this).gameObject);
-  iTween.RotateTo (((Component)this).gameObject, args);
+  args.Add("onCompleteTarget", gameObject);
+  iTween.RotateTo (gameObject, args);
  }
  
  private void  onRotateRight (){ 

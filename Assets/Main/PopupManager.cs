@@ -12,8 +12,8 @@ public class PopupManager : MonoBehaviour {
  private GameObject currentPopup;
  
  public virtual void  Awake (){ 
-  DontDestroyOnLoad (((Component)this).gameObject);
-  if (((bool)PopupManager.instance)){
+  DontDestroyOnLoad (gameObject);
+  if (PopupManager.instance){
    print ("Only one instance of the PopupManager script in a scene is allowed");
   }
   else {
@@ -22,11 +22,11 @@ public class PopupManager : MonoBehaviour {
  }
  
  public static bool isPopupActive (){ 
-  return ((bool)instance) && ((bool)instance.currentPopup);
+  return instance && instance.currentPopup;
  }
  
  public virtual void  clearMessages (){ 
-  if (((bool)currentPopup)){
+  if (currentPopup){
    Destroy (currentPopup);
   }
   currentPopup = null;

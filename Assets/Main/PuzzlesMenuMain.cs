@@ -31,7 +31,7 @@ public class PuzzlesMenuMain : MonoBehaviour {
  }
  
  public virtual void  Update (){ 
-  if ((((bool)(Input.GetKeyDown (KeyCode.Escape))) && !PopupManager.isPopupActive())){
+  if (Input.GetKeyDown (KeyCode.Escape) && !PopupManager.isPopupActive()){
    StartCoroutine (backPressed ());
   }
  }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -11,9 +9,7 @@ public class StarsIcons : MonoBehaviour {
  private Hashtable puzzleData;
  
  public virtual void  Start (){ 
-  object puzzleEntry = PuzzleData.PUZZLE_DATA [puzzleId]; // as Hashtable
-  if (!(puzzleEntry is Hashtable)) puzzleEntry = RuntimeServices.Coerce(puzzleEntry, typeof(Hashtable));
-  puzzleData = ((Hashtable)puzzleEntry);
+  puzzleData = (Hashtable) PuzzleData.PUZZLE_DATA [puzzleId];
   int puzzleResult = Configuration.resultForPuzzle(puzzleId);
   switch (puzzleResult) {
    case 100:
@@ -21,13 +17,13 @@ public class StarsIcons : MonoBehaviour {
     break;
    
    case 110:
-    for (int i = 0; (i) < ((UnityScript.Lang.Extensions.get_length (stars)) - 1); i++){
+    for (int i = 0; i < stars.Length - 1; i++){
      stars [i].renderer.enabled = true;
     }
     break;
    
    case 111:
-    for (int i = 0; (i) < (UnityScript.Lang.Extensions.get_length (stars)); i++){
+    for (int i = 0; i < stars.Length; i++){
      stars [i].renderer.enabled = true;
     }
     break;

@@ -6,15 +6,15 @@ using UnityEngine;
 public class TheFirst : MonoBehaviour {
 
  public virtual void  Awake (){ 
-  DontDestroyOnLoad (((Component)this).gameObject);
+  DontDestroyOnLoad (gameObject);
   Configuration.appLaunchCounter (Configuration.appLaunchCounter() + 1);
   StartCoroutine (loadAndContinue ());
  }
  
  public virtual IEnumerator loadAndContinue (){ 
-  PuzzleData puzzleData = (PuzzleData) ((Component)this).GetComponent (typeof(PuzzleData)) ;
+  PuzzleData puzzleData = (PuzzleData) GetComponent (typeof(PuzzleData)) ;
   puzzleData.loadPuzzleDataXML ();
-  Localizer localizer = (Localizer) ((Component)this).GetComponent (typeof(Localizer)) ;
+  Localizer localizer = (Localizer) GetComponent (typeof(Localizer)) ;
   yield return    StartCoroutine(localizer.loadLocalisationXML()) ;
   Application.LoadLevel (Scenes.MAIN_MENU);
  }
