@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -105,13 +104,9 @@ public class BlackFader : UnityEngine.MonoBehaviour
 	{
 		if (@params.ContainsKey("onCompleteFunction") && @params.ContainsKey("onCompleteTarget"))
 		{
-			object target = @params["onCompleteTarget"];
-			if (!(target is UnityEngine.GameObject))
-				target = RuntimeServices.Coerce(target, typeof(UnityEngine.GameObject));
-			object functionName = @params["onCompleteFunction"];
-			if (!(functionName is string))
-				functionName = RuntimeServices.Coerce(functionName, typeof(string));
-			((UnityEngine.GameObject)target).SendMessage((string)functionName, null, UnityEngine.SendMessageOptions.DontRequireReceiver);
+			UnityEngine.GameObject target = (UnityEngine.GameObject)@params["onCompleteTarget"];
+			string functionName = (string)@params["onCompleteFunction"];
+			target.SendMessage(functionName, null, UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -147,13 +142,9 @@ public class BlackFader : UnityEngine.MonoBehaviour
 	{
 		if (@params.ContainsKey("onCompleteFunction") && @params.ContainsKey("onCompleteTarget"))
 		{
-			object target = @params["onCompleteTarget"];
-			if (!(target is UnityEngine.GameObject))
-				target = RuntimeServices.Coerce(target, typeof(UnityEngine.GameObject));
-			object functionName = @params["onCompleteFunction"];
-			if (!(functionName is string))
-				functionName = RuntimeServices.Coerce(functionName, typeof(string));
-			((UnityEngine.GameObject)target).SendMessage((string)functionName, null, UnityEngine.SendMessageOptions.DontRequireReceiver);
+			UnityEngine.GameObject target = (UnityEngine.GameObject)@params["onCompleteTarget"];
+			string functionName = (string)@params["onCompleteFunction"];
+			target.SendMessage(functionName, null, UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

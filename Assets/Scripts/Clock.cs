@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 
 [Serializable]
 public class Clock : UnityEngine.MonoBehaviour
@@ -77,7 +76,7 @@ public class Clock : UnityEngine.MonoBehaviour
 			result = "00:00";
 		else
 		{
-			int minutes = UnityBuiltins.parseInt(time) / 60;
+			int minutes = time / 60;
 			int seconds = time - minutes * 60;
 			result = (minutes >= 10 ? string.Empty : "0") + minutes + ":" + (seconds >= 10 ? string.Empty : "0") + seconds;
 		}

@@ -30,7 +30,7 @@ public class Configuration : UnityEngine.MonoBehaviour
     public static string APP_NAME = "Snake Walk";
 
     [System.NonSerialized]
-    public static string BUNDLE_INDENTIFIER = "com.velsato.snakewalkpremium";
+    public static string BUNDLE_IDENTIFIER = "com.velsato.snakewalkpremium";
 
     [System.NonSerialized]
     public static string APP_VERSION = "1.0";

@@ -48,7 +48,7 @@ public class InteractionUtils : MonoBehaviour
 		for (int i = 0; i < objects.Count; i++)
 		{
 			Hashtable obj = objects[i];
-			GameObject tmp_go = ((GameObject)(obj["go"] as GameObject ));
+			GameObject tmp_go = obj["go"] as GameObject;
 			if (go == tmp_go)
 			{
 				objects.RemoveAt(i);
@@ -62,7 +62,7 @@ public class InteractionUtils : MonoBehaviour
 		for (int i = 0; i < objects.Count; i++)
 		{
 			Hashtable obj = objects[i];
-			Camera cam = ((Camera)(obj["cam"] as Camera ));
+			Camera cam = obj["cam"] as Camera;
 			if (CursorUtils.ray(cam) != null)
 			{
 				if (CursorUtils.hitState() == HitState.Down)
@@ -70,11 +70,11 @@ public class InteractionUtils : MonoBehaviour
 					RaycastHit hit = new RaycastHit();
 					if (Physics.Raycast((Ray)CursorUtils.ray(cam), out hit, raycastDepth))
 					{
-						GameObject btn = ((GameObject)(obj["go"] as GameObject ));
+						GameObject btn = obj["go"] as GameObject;
 						if ((btn.collider != null && hit.collider == btn.collider) || (btn.rigidbody != null && hit.rigidbody == btn.rigidbody))
 						{
-							GameObject go = ((GameObject)(obj["callbackTarget"] as GameObject ));
-							go.SendMessage(((string)(obj["callback"] as string )), obj["params"], SendMessageOptions.DontRequireReceiver);
+							GameObject go = obj["callbackTarget"] as GameObject;
+							go.SendMessage(obj["callback"] as string, obj["params"], SendMessageOptions.DontRequireReceiver);
 							break;
 						}
 					}

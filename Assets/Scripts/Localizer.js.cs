@@ -49,7 +49,7 @@ public class Localizer : MonoBehaviour
 			{
 				for (int i = 0; i < @params.length; i++)
 				{
-					phrase = phrase.Replace((("{" + i) + "}"), ((string)(@params[i] as string )));
+					phrase = phrase.Replace((("{" + i) + "}"), @params[i] as string);
 				}
 			}
 			phrase = phrase.Replace("\n", Environment.NewLine);
@@ -141,8 +141,8 @@ public class Localizer : MonoBehaviour
 		System.Collections.IEnumerator xml_strings = xmlDoc.SelectNodes("properties/entry").GetEnumerator();
 		while (xml_strings.MoveNext())
 		{
-			System.Xml.XmlNode node_str = ((System.Xml.XmlNode)(xml_strings.Current as System.Xml.XmlNode ));
-			localData[node_str.Attributes.GetNamedItem("key").Value] = node_str.InnerText.ToString();
+			System.Xml.XmlNode node_str = xml_strings.Current as System.Xml.XmlNode;
+			localData[node_str.Attributes.GetNamedItem("key").Value] = node_str.InnerText;
 		}
 		SendMessage("localisationLoaded", null, SendMessageOptions.DontRequireReceiver);
 	}

@@ -12,7 +12,7 @@ public class PlayerPrefsProxy : MonoBehaviour
 	public static bool GetBool ( string key )
 	{
 		int intValue = PlayerPrefs.GetInt(key);
-		return (intValue == 1 ? 1 : 0) != 0;
+		return intValue == 1;
 	}
 
 	public static bool GetBool ( string key, bool  defaultValue )

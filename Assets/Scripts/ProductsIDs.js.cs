@@ -29,7 +29,7 @@ public class ProductsIDs : MonoBehaviour
 			DictionaryEntry item = ((DictionaryEntry)it.Current);
 			if (RuntimeServices.EqualityOperator(item.Value, pid))
 			{
-				res = ((string)(item.Key as string ));
+				res = item.Key as string;
 				break;
 			}
 		}

@@ -45,7 +45,7 @@ public class PuzzleData : MonoBehaviour
 		System.Collections.IEnumerator xml_puzzles = xmlDoc.SelectNodes("puzzles/puzzleData").GetEnumerator();
 		while (xml_puzzles.MoveNext())
 		{
-			System.Xml.XmlNode nodePuzzle = ((System.Xml.XmlNode)(xml_puzzles.Current as System.Xml.XmlNode ));
+			System.Xml.XmlNode nodePuzzle = xml_puzzles.Current as System.Xml.XmlNode;
 			Hashtable puzzle = new System.Collections.Hashtable();
 			string puzzleID = nodePuzzle.SelectSingleNode("puzzleId").InnerText;
 			ids.Push(puzzleID);
@@ -76,7 +76,7 @@ public class PuzzleData : MonoBehaviour
 			data[puzzleID] = puzzle;
 		}
 		PUZZLE_DATA = data;
-		PUZZLES_IDS = ((string[])(ids.ToBuiltin(typeof(string )) as string[] ));
+		PUZZLES_IDS = ids.ToBuiltin(typeof(string)) as string[];
 	}
 
 	public virtual void Main ()

@@ -20,11 +20,9 @@ public class ScrollingScript : MonoBehaviour
 	public virtual void Start ()
 	{
 		bounds = new Bounds(transform.position, Vector3.zero);
-		Renderer[] _renderers = null;
-		_renderers = gameObject.GetComponentsInChildren<Renderer>();
+		Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
 		int i = 0;
-		Renderer[] renderers = _renderers;
-		int length = ((System.Array)(renderers as System.Array)).Length;
+		int length = renderers.Length;
 		while (i < length)
 		{
 			bounds.Encapsulate(renderers[i].bounds);
@@ -48,10 +46,8 @@ public class ScrollingScript : MonoBehaviour
 				moved = true;
 				float newX = transform.position.x + CursorUtils.deltaPosition().x * SCROLL_SPEED;
 				Vector3 pos = transform.position;
-				float posX = newX;
-				pos.x = posX;
-				Vector3 newPos = pos;
-				((Transform)(transform as Transform )).position = newPos;
+				pos.x = newX;
+				transform.position = pos;
 			}
 		}
 		if (CursorUtils.hitState() == HitState.Up && (!PopupManager.isPopupActive()))
@@ -75,10 +71,8 @@ public class ScrollingScript : MonoBehaviour
 				float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
 				float newX = transform.position.x + frameVelocity * Time.deltaTime * SCROLL_SPEED;
 				Vector3 pos = transform.position;
-				float posX = newX;
-				pos.x = posX;
-				Vector3 newPos = pos;
-				((Transform)(transform as Transform )).position = newPos;
+				pos.x = newX;
+				transform.position = pos;
 				if (!(t < INERTIA_DURATION))
 				{
 					scrollVelocity = 0;
@@ -90,10 +84,8 @@ public class ScrollingScript : MonoBehaviour
 			float diff = transform.TransformPoint(bounds.min).x - minBound;
 			float newX = transform.position.x - diff;
 			Vector3 pos = transform.position;
-			float posX = newX;
-			pos.x = posX;
-			Vector3 newPos = pos;
-			((Transform)(transform as Transform )).position = newPos;
+			pos.x = newX;
+			transform.position = pos;
 			scrollVelocity = 0;
 		}
 		if (!(transform.TransformPoint(bounds.max).x >= maxBound))
@@ -101,10 +93,8 @@ public class ScrollingScript : MonoBehaviour
 			float diff = maxBound - transform.TransformPoint(bounds.max).x;
 			float newX = transform.position.x + diff;
 			Vector3 pos = transform.position;
-			float posX = newX;
-			pos.x = posX;
-			Vector3 newPos = pos;
-			((Transform)(transform as Transform )).position = newPos;
+			pos.x = newX;
+			transform.position = pos;
 			scrollVelocity = 0;
 		}
 	}

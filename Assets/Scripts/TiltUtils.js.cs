@@ -33,7 +33,6 @@ public class TiltUtils : MonoBehaviour
 
 	public virtual void FixedUpdate ()
 	{
-		TiltUtils self = this;
 		dir = Vector3.zero;
 		if (Application.isEditor || Application.isWebPlayer)
 		{
@@ -50,13 +49,13 @@ public class TiltUtils : MonoBehaviour
 		}
 		else if (camLook == CameraLook.XZ)
 		{
-			dir.x = -self.LowPassFilterAccelerometer().y;
-			dir.z = self.LowPassFilterAccelerometer().x;
+			dir.x = -LowPassFilterAccelerometer().y;
+			dir.z = LowPassFilterAccelerometer().x;
 		}
 		else if (camLook == CameraLook.XY)
 		{
-			dir.x = -self.LowPassFilterAccelerometer().y;
-			dir.y = self.LowPassFilterAccelerometer().x;
+			dir.x = -LowPassFilterAccelerometer().y;
+			dir.y = LowPassFilterAccelerometer().x;
 		}
 	}
 

@@ -27,7 +27,7 @@ public class Utils : MonoBehaviour
 	public static object[] randomizeBuiltinArray ( object[] arr, int seed )
 	{
 		UnityEngine.Random.seed = seed;
-		for (int i = ((System.Array)(arr as System.Array)).Length - 1; i > 0; i--)
+		for (int i = arr.Length - 1; i > 0; i--)
 		{
 			int n = UnityEngine.Random.Range(0, i);
 			object temp = arr[i];
@@ -44,7 +44,7 @@ public class Utils : MonoBehaviour
 		for (int i = 0; i < len; i++)
 		{
 			Camera cam = Camera.allCameras[i];
-			if (((UnityEngine.Object)(cam as UnityEngine.Object )).name == name)
+			if (cam.name == name)
 			{
 				returnCam = cam;
 			}

@@ -14,11 +14,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static object Coerce(object value, Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-		}
-
 		public static bool UnboxBoolean(object value)
 		{
 			return Convert.ToBoolean(value, CultureInfo.InvariantCulture);
@@ -69,14 +64,6 @@ namespace UnityScript.Lang
 			for (int i = 0; i < items.Count; i++)
 				builtin.SetValue(items[i], i);
 			return builtin;
-		}
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array)
-		{
-			return array.Length;
 		}
 	}
 

@@ -44,11 +44,9 @@ public class EndGamePopup : MonoBehaviour
         totalLabel.renderer.material = FontLocalizer.getFontColor(FontType.Special, FontColor.White);
         totalLabel.text = Localizer.getString("resultScreen_total");
         float difMultiplier = Convert.ToSingle(puzzleData["difMultiplier"]);
-        float starMultiplier;
-        starMultiplier = 0;
+        float starMultiplier = 0;
         int prevResult = Configuration.resultForPuzzle(puzzleId);
-        int newResult;
-        newResult = 0;
+        int newResult = 0;
         int targetScore2Star = Convert.ToInt32(puzzleData["target2Stars"]);
         int targetScore3Star = Convert.ToInt32(puzzleData["target3Stars"]);
         if (result <= targetScore3Star)
@@ -209,8 +207,7 @@ public class EndGamePopup : MonoBehaviour
 
     private IEnumerator animateStars(int starsNow)
     {
-        int result = starsNow;
-        switch (result)
+        switch (starsNow)
         {
             case 100:
                 if (stars[0].renderer.material.color.a == 0.5f)
