@@ -2,8 +2,7 @@ using UnityEngine;
 
 public class RotationFix : MonoBehaviour
 {
-    /// <when value="true">Disable rotation only.</when>
-    /// <when value="false">Disable rotation and prevent sleep.</when>
+    /// <summary>True: disable rotation only. False: disable rotation and prevent sleep.</summary>
     public bool canSleep = true;
 
     private void Start()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 13: the helpers the scripts offer, on the running game.
+// The helpers the scripts offer, on the running game.
 public class HelperTests : Play
 {
 	[Fact]
