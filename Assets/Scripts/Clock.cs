@@ -7,7 +7,7 @@ public class Clock : UnityEngine.MonoBehaviour
 
 	private int secondsPassed;
 
-	private float miliSecondsPassed;
+	private float preciseSecondsPassed;
 
 	private float currentTime;
 
@@ -24,7 +24,7 @@ public class Clock : UnityEngine.MonoBehaviour
 		if (!isPaused)
 		{
 			currentTime += UnityEngine.Time.deltaTime;
-			miliSecondsPassed += UnityEngine.Time.deltaTime;
+			preciseSecondsPassed += UnityEngine.Time.deltaTime;
 			if (!(currentTime < ONE_SECOND))
 			{
 				secondsPassed++;
@@ -46,7 +46,7 @@ public class Clock : UnityEngine.MonoBehaviour
 		isPaused = true;
 		currentTime = 0;
 		secondsPassed = 0;
-		miliSecondsPassed = 0;
+		preciseSecondsPassed = 0;
 	}
 
 	public virtual void pauseClock()
@@ -64,9 +64,9 @@ public class Clock : UnityEngine.MonoBehaviour
 		return secondsPassed;
 	}
 
-	public virtual float getMiliSeconds()
+	public virtual float getPreciseSeconds()
 	{
-		return miliSecondsPassed;
+		return preciseSecondsPassed;
 	}
 
 	public static string getTime(int time)

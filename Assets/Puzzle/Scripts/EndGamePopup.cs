@@ -349,9 +349,9 @@ public class EndGamePopup : MonoBehaviour
         );
     }
 
-    private void onTotalUpdate(int newBonusVal)
+    private void onTotalUpdate(int newTotalVal)
     {
-        totalText.text = newBonusVal.ToString();
+        totalText.text = newTotalVal.ToString();
     }
 
     private void onTotalComplete()

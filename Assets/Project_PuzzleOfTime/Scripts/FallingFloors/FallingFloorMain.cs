@@ -332,7 +332,7 @@ public class FallingFloorMain : MonoBehaviour {
 		
 		yield return new WaitForSeconds(2);
 		
-		showEndGamePopup(EndGamePopupType.Win, clock.getMiliSeconds());
+		showEndGamePopup(EndGamePopupType.Win, clock.getPreciseSeconds());
 	}
 
 	private IEnumerator resetCurrentLevel() {
